@@ -1,0 +1,26 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace ElviNex.Services
+{
+    public class NotificationBackgroundService(NotificationApiService notificationService, InternalNotificationService internalNotificationService)
+    {
+        private CancellationTokenSource _cancellation = new();
+
+        public async Task ForceCheckAsync() => internalNotificationService.Notifications =
+            await notificationService.GetNotificationsAsync(await SecureStorageHelper.GetUserTokenWebAsync());
+
+        public async Task StartAsyncGetinternalNoti()
+        {
+            _cancellation = new();
+            while (true)
+            {
+                await ForceCheckAsync();
+                await Task.Delay(TimeSpan.FromMinutes(1), _cancellation.Token);
+            }
+        }
+
+        public Task StopAsync() => _cancellation.CancelAsync();
+    }
+}
