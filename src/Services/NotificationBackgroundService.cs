@@ -16,7 +16,7 @@ namespace ElviNex.Services
             _cancellation = new();
             while (true)
             {
-                await ForceCheckAsync();
+                try { await ForceCheckAsync(); } catch (Exception) { }
                 await Task.Delay(TimeSpan.FromMinutes(1), _cancellation.Token);
             }
         }

@@ -31,9 +31,10 @@ namespace ElviNex.Tests
         [Fact]
         public async Task BackgroundCheck()
         {
-            await _apiService.LoginAsync("sara", "secret");
             var held = new InternalNotificationService();
             var backgroundService = new NotificationBackgroundService(new NotificationApiService(_httpClient), held);
+            Assert.False(backgroundService.StartAsyncGetinternalNoti().IsCompleted);
+            await _apiService.LoginAsync("sara", "secret");
             var check = backgroundService.StartAsyncGetinternalNoti();
             await backgroundService.StopAsync();
             await Assert.ThrowsAnyAsync<OperationCanceledException>(() => check);
