@@ -11,7 +11,7 @@ namespace ElviNex.Services
         public async Task ForceCheckAsync() => internalNotificationService.Notifications =
             await notificationService.GetNotificationsAsync(await SecureStorageHelper.GetUserTokenWebAsync());
 
-        public async Task StartAsyncGetinternalNoti()
+        public async Task StartAsync()
         {
             _cancellation = new();
             while (true)

@@ -38,7 +38,7 @@ namespace ElviNex.Views
         {
             try
             {
-                await _backgroundService.StartAsyncGetinternalNoti();
+                await _backgroundService.StartAsync();
             }
             catch (Exception)
             {

@@ -33,9 +33,9 @@ namespace ElviNex.Tests
         {
             var held = new InternalNotificationService();
             var backgroundService = new NotificationBackgroundService(new NotificationApiService(_httpClient), held);
-            Assert.False(backgroundService.StartAsyncGetinternalNoti().IsCompleted);
+            Assert.False(backgroundService.StartAsync().IsCompleted);
             await _apiService.LoginAsync("sara", "secret");
-            var check = backgroundService.StartAsyncGetinternalNoti();
+            var check = backgroundService.StartAsync();
             await backgroundService.StopAsync();
             await Assert.ThrowsAnyAsync<OperationCanceledException>(() => check);
             Assert.Equal("for sara", Assert.Single(held.Notifications).Message);
